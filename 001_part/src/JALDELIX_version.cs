@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class JALDELIX_Version
+{
+	public const int version = 13;
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+using UnityEngine.UI;
+using GMGSDK;
+
+public class ChooseLevelPanel : MonoBehaviour {
+    
+    
+    public Text levelText;
+    public Slider slider;
+    public GameObject tipImg;
+
+    public GameObject failImg;
+
+    // Use this for initialization
+    void Start () {
+        levelText.text = DataManager.GetGameLevel().ToString();
+
+        slider.maxValue = DataManager.GetMaxLevel();
+        slider.value = DataManager.GetGameLevel();
+	}
+
+    public void OnClickConfirmBtn()
+    {
+        DataManager.SetCurrentLevel((int)slider.value);
+        Application.LoadLevel("NewMain");
+    }
+
+    public void OnClickCancelBtn()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void OnClickJumpBtn()
+    {
+        GMGSDK.GMGSDK.ShowAdAndVideo(-1, (bool p1, PushType p2, AdPlayResultCode p3, int p4) =>
+        {
+            if (p3 == AdPlayResultCode.Play_Succeed)
+            {
+                tipImg.SetActive(true);
+                DataManager.SetMaxLevel(0);
+                slider.maxValue = DataManager.GetMaxLevel();
+                slider.value = slider.maxValue;
+            }
+            else
+            { 
+                failImg.SetActive(true);
+                Debug.Log("失败原因： " + p3.ToString());
+            }
+        });
+    }
+
+    public void OnClickBeforeBtn()
+    {
+        slider.value -= 1;
+        print("向前按钮");
+    }
+
+    public void OnClickAfterBtn()
+    {
+        slider.value += 1;
+        print("向后按钮");
+    }
+
+    public void OnSliderValueChanged()
+    {
+        levelText.text = slider.value.ToString();
+    }
+}

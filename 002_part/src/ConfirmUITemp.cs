@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class ConfirmUITemp : MonoBehaviour {
+
+    public const string c_name = "ConfirmUITemp";
+
+    public void OnCLickShop()
+    {
+        UIManager.Instance.ShowPanel("ShopPanel", 0);
+        OnClose();
+    }
+
+    public void OnClickFreeDiam()
+    {
+        GMGSDK.GMGSDK.ShowAdAndVideo(-4, (b,type, arg3, arg4) =>
+        {
+            if (arg3 == GMGSDK.AdPlayResultCode.Play_Succeed)
+            {
+                var count = GameManager.Instance.videoReward;
+                DataManager.AddDiamCount(count);
+                TipTool.ShowTip(LanguageManager.GetString("获得") + count + LanguageManager.GetString("钻石s"));
+                OnClose();
+            }
+            else if (arg3 == GMGSDK.AdPlayResultCode.Play_Raction)
+            {
+            //Play_Raction（3），当日播放达到上限
+                TipTool.ShowTip(LanguageManager.GetString("今日播放数达到上限"));
+            }
+            else
+            {
+                TipTool.ShowTip(LanguageManager.GetString("广告播放失败"));             
+            }
+          
+        });
+    }
+
+    public void OnClose()
+    {
+        UIManager.Instance.HidePanel(c_name, true);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DontDestroyObj : MonoBehaviour {
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class InitScene : MonoBehaviour {
+
+	void Awake () {
+        
+        SceneManager.LoadScene("Start");
+	}
+}

@@ -1,0 +1,11 @@
+using ToolBoxLogic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class numPos : MonoBehaviour {
+    void Start () {
+    }
+
+    void Update () {
+    }
+}
