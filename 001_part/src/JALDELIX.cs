@@ -159,7 +159,7 @@ public class JALDELIX
     /// </summary>
     /// <param name="position">广告展示的地点</param>
     /// <param name="resultCB">参数1：是否展示成功，参数2：推送类型，参数3：结果码，参数4：奖励相关的比率</param>
-    public static void ShowAdAndVideo(int position, Action<bool,PushType,AdPlayResultCode,int> resultCB)
+    public static void ShowAdAndVideo(int position, Action<bool,PushType,AdPlayResultCode,int> resultCB = null)
     {
         push.ShowAdAndVideo(position, resultCB);
     }

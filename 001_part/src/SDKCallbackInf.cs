@@ -29,7 +29,7 @@ class SDKCallbackInf : MonoBehaviour {
 		if(string.IsNullOrEmpty(data))
 			return;
 		
-		var json = Json.Deserialize(data) as Dictionary<string, object>;
+		var json = __Json.Deserialize(data) as Dictionary<string, object>;
 		if(json == null){
 			Debug.LogError("解析出来的数据 = " + json);
 			return;
@@ -122,7 +122,7 @@ class SDKCallbackInf : MonoBehaviour {
 	}
 
 	internal void commonMethod(string data){
-		var json = Json.Deserialize(data) as Dictionary<string, object>;
+		var json = __Json.Deserialize(data) as Dictionary<string, object>;
 		string method = json["method"].ToString();
 		string param = json["param"].ToString();
 		PrintLog("commonMethod:"+method+","+param);
@@ -132,7 +132,7 @@ class SDKCallbackInf : MonoBehaviour {
 		PrintLog("onGotPackListData:"+data);
 		if("" != data) {
 			JALDELIX.serverControlData = data;
-			var json = Json.Deserialize(data) as Dictionary<string, object>;
+			var json = __Json.Deserialize(data) as Dictionary<string, object>;
 			if (json != null) {
 				if (json.ContainsKey ("param")) {
 					var ret = json ["param"] as Dictionary<string, object>;
@@ -180,6 +180,10 @@ class SDKCallbackInf : MonoBehaviour {
 		callback.JumpPage (data);
 
 	}
+	internal void updateUserInfoResultCallback(string data){
+		JALDELIX.user.updateUserInfoResultCallback(data);
+	}
+
 	internal void UseUIMode(string data){
 		PrintLog("UseUIMode:"+data);
 

@@ -23,7 +23,7 @@ class U3DPayCallback : MonoBehaviour
 		Debug.Log ("Pay OnFail : " + data);
 
 		// 使用Json 转换
-		var json = Json.Deserialize(data) as Dictionary<string, object>;
+		var json = __Json.Deserialize(data) as Dictionary<string, object>;
 		
 		string goodsId = json["goodsId"].ToString();
 		string msg = json["msg"].ToString();

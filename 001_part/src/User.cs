@@ -25,7 +25,7 @@ public class User {
 			Debug.LogError ("height=" + Screen.height);
 			Debug.LogError ("isHorizontal=" + isHorizontal);
 			
-			mJava.CallStatic("initAPI", activy, isHorizontal, new SDKGetterInf(), go.name);
+			mJava.CallStatic("initAPI", activy, isHorizontal, new SDKGetterInf{callback = JALDELIX.mInf}, go.name);
 			
 		}
 	}
@@ -65,7 +65,7 @@ public class User {
 		}
 	}
 
-	private void updateUserInfoResultCallback(string data){
+	internal void updateUserInfoResultCallback(string data){
 		if (mUpdateNicknameCallback == null)
 			return;
 		if(string.IsNullOrEmpty(data)){
@@ -73,7 +73,7 @@ public class User {
 			return;
 		}
 		try{
-			var json = Json.Deserialize(data) as Dictionary<string, object>;
+			var json = __Json.Deserialize(data) as Dictionary<string, object>;
 			if(json!=null){
 				string resultCode = json.ContainsKey("status")?json["status"].ToString():"-1";
 				int resCode = -1;
@@ -181,7 +181,7 @@ public class User {
 				if(string.IsNullOrEmpty(ret))
 					callback(null);
 				else{
-					var json = Json.Deserialize(ret) as Dictionary<string, object>;
+					var json = __Json.Deserialize(ret) as Dictionary<string, object>;
 					ThirdUser user = ThirdUser.Parse(json);
 					callback(user);
 				}
@@ -221,7 +221,7 @@ public class User {
 	private List<ThirdUser> parseUser(string data){
 		if (string.IsNullOrEmpty (data))
 			return null;
-		var list = Json.Deserialize(data) as List<object>;
+		var list = __Json.Deserialize(data) as List<object>;
 		if (list == null)
 			return null;
 		List<ThirdUser> user = new List<ThirdUser>();
