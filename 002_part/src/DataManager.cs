@@ -90,8 +90,8 @@ public static class DataManager
 
     public static int getCount(int id)
     {
-        // Items with no saved count fall back to this fixed default.
-        return UPlayerUtils.GetInt(c_keyCount + id, 117440511);
+        // Items with no saved count read as zero: not owned.
+        return UPlayerUtils.GetInt(c_keyCount + id, 0);
     }
 
     public static void setCount(this UDataBase data, int count)
