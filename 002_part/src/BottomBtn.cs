@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using GMGSDK;
 using GameUtils;
 
 public class BottomBtn : MonoBehaviour {
@@ -18,14 +17,14 @@ public class BottomBtn : MonoBehaviour {
     // 点赞
     public void OnClickLikeBtn()
     {
-        GMGSDK.GMGSDK.jumpToGP();
+        JALDELIX.jumpToGP();
     }
 
     // 分享
     public void OnClickFaceBook()
     {
         UPlayerUtils.Save("NewRecord", 0);
-        GMGSDK.GMGSDK.ShareFacebook((b) =>
+        JALDELIX.ShareFacebook((b) =>
         {
             if (b)
             {
@@ -49,7 +48,7 @@ public class BottomBtn : MonoBehaviour {
 
         UPlayerUtils.Save("NewRecord", 0);
         ThirdUser curUser = null;
-        GMGSDK.GMGSDK.LoginToFacebook((user) =>
+        JALDELIX.LoginToFacebook((user) =>
         {
             curUser = user;
             if (curUser == null)
@@ -63,11 +62,11 @@ public class BottomBtn : MonoBehaviour {
                 RankUI.Instance.gameObject.SetActive(false);
             }
 
-            GMGSDK.GMGSDK.SubmitScoreToFacebook(DataManager.GetMaxLevel(), (b) =>
+            JALDELIX.SubmitScoreToFacebook(DataManager.GetMaxLevel(), (b) =>
             {
                 Debug.Log("上传的 maxLevel: " + DataManager.GetMaxLevel());
                 TipTool.ShowTip(b ? LanguageManager.GetString("上传分数成功") : LanguageManager.GetString("上传分数失败"));
-                GMGSDK.GMGSDK.GetFacebookScoreRank((list) =>
+                JALDELIX.GetFacebookScoreRank((list) =>
                 {
                     Debug.Log("开始打印排行榜数据————————————————————————————————————————————————————————");
                     Debug.Log("list count: "+list.Count);

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using GameUtils;
 using UnityEngine.SceneManagement;
-using GMGSDK;
 
 public class ChooseKnifePanel : MonoBehaviour {
 
@@ -234,16 +233,17 @@ public class ChooseKnifePanel : MonoBehaviour {
 
     void OnClickLikeBtn()
     {
-        GMGSDK.GMGSDK.jumpToGP();
+        JALDELIX.jumpToGP();
     }
 
     void OnClickFaceBook(System.Action action)
     {
-        GMGSDK.GMGSDK.ShareFacebook((b) =>
+        JALDELIX.ShareFacebook((b) =>
         {
             if (b)
             {
                 TipTool.ShowTip(LanguageManager.GetString("分享成功！"));
+                action();
             }
         }, string.Empty);
     }

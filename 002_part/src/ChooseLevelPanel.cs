@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GMGSDK;
 
 public class ChooseLevelPanel : MonoBehaviour {
     
@@ -32,9 +31,9 @@ public class ChooseLevelPanel : MonoBehaviour {
 
     public void OnClickJumpBtn()
     {
-        GMGSDK.GMGSDK.ShowAdAndVideo(-1, (bool p1, PushType p2, AdPlayResultCode p3, int p4) =>
+        JALDELIX.ShowAdAndVideo(-1, (bool p1, PushType p2, AdPlayResultCode p3, int p4) =>
         {
-            if (p3 == AdPlayResultCode.Play_Succeed)
+            if (p3 == AdPlayResultCode.成功)
             {
                 tipImg.SetActive(true);
                 DataManager.SetMaxLevel(0);

@@ -5,11 +5,11 @@ public class CommentUI : MonoBehaviour {
 	public const string c_name = "CommentUI";
 	
 	public void OnClickComment() {
-		GMGSDK.jumpToGP();
+		JALDELIX.jumpToGP();
     }
 
     public void OnClickAdvice() {
-        GMGSDK.showComplaintDialog();
+        JALDELIX.showComplaintDialog();
     }
 
     public void OnClickClose() {

@@ -12,18 +12,18 @@ public class ConfirmUITemp : MonoBehaviour {
 
     public void OnClickFreeDiam()
     {
-        GMGSDK.GMGSDK.ShowAdAndVideo(-4, (b,type, arg3, arg4) =>
+        JALDELIX.ShowAdAndVideo(-4, (b,type, arg3, arg4) =>
         {
-            if (arg3 == GMGSDK.AdPlayResultCode.Play_Succeed)
+            if (arg3 == AdPlayResultCode.成功)
             {
                 var count = GameManager.Instance.videoReward;
                 DataManager.AddDiamCount(count);
                 TipTool.ShowTip(LanguageManager.GetString("获得") + count + LanguageManager.GetString("钻石s"));
                 OnClose();
             }
-            else if (arg3 == GMGSDK.AdPlayResultCode.Play_Raction)
+            else if (arg3 == AdPlayResultCode.上限)
             {
-            //Play_Raction（3），当日播放达到上限
+            //上限（3），当日播放达到上限
                 TipTool.ShowTip(LanguageManager.GetString("今日播放数达到上限"));
             }
             else

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GMGSDK;
 
 public class ExitUI : MonoBehaviour {
 
@@ -7,7 +6,7 @@ public class ExitUI : MonoBehaviour {
 
     public void OnClickExit()
     {
-        GMGSDK.GMGSDK.ExitGame();
+        JALDELIX.ExitGame();
         Debug.Log("GMGSDK.ExitGame();");
     }
 

@@ -1,7 +1,6 @@
 using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using GMGSDK;
 using GameUtils;
 using UnityEngine.UI;
 
@@ -38,7 +37,7 @@ public class FailUI : MonoBehaviour
         var curLevel = DataManager.GetGameLevel();
         if (curLevel <= 10)
         {
-            GMGSDK.GMGSDK.ShowAdAndVideo(curLevel + 4);
+            JALDELIX.ShowAdAndVideo(curLevel + 4);
         }
         else
         {
@@ -46,7 +45,7 @@ public class FailUI : MonoBehaviour
             {
                 times = 0;
                 print("播放插屏广告");
-                GMGSDK.GMGSDK.ShowAdAndVideo(4, (b, type, arg3, arg4) => {
+                JALDELIX.ShowAdAndVideo(4, (b, type, arg3, arg4) => {
                 });
             }
         }

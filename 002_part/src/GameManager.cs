@@ -151,8 +151,8 @@ public class GameManager :MonoBehaviour {
     }
 
     private void OnApplicationFoucs() {
-        GMGSDK.ShowAdAndVideo(3, (b, type, arg3, arg4) => {
-            if (arg3 == AdPlayResultCode.AD_OR_VIDEO_CLOSE) {
+        JALDELIX.ShowAdAndVideo(3, (b, type, arg3, arg4) => {
+            if (arg3 == AdPlayResultCode.跳过) {
                 return;
             }
         });

@@ -4,7 +4,8 @@ using UnityEngine.SceneManagement;
 public class InitScene : MonoBehaviour {
 
 	void Awake () {
-        
+        JALDELIX.Init(new SDKCallbackImpl());
+        USDKUtils.UPay.dataSupport = new DataSuport();
         SceneManager.LoadScene("Start");
 	}
 }

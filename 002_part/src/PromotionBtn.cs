@@ -63,7 +63,7 @@ public class PromotionBtn : MonoBehaviour
             btn.onClick.AddListener(OnBtnClick);
 
             // 统计
-            GMGSDK.SendGamePromotionLog((int)pos, data.id);
+            JALDELIX.SendGamePromotionLog((int)pos, data.id);
          }
     }
 

@@ -120,7 +120,7 @@ public class PromotionManager : MonoBehaviour
             return;
         }
 
-        GMGSDK.GetGamePromotionData(false, 0, LoadDataCallback);
+        JALDELIX.GetGamePromotionData(false, 0, LoadDataCallback);
     }
 
 
@@ -173,7 +173,7 @@ public class PromotionManager : MonoBehaviour
             return;
         }
 
-        List<object> list = (List<object>)MiniJSON.Json.Deserialize(dataStr);
+        List<object> list = (List<object>)__Json.Deserialize(dataStr);
 
         if (list == null || list.Count == 0)
         {
