@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh engine with an empty save file and quiet logs, for each test.</summary>
+static class Fresh
+{
+    public static void Engine()
+    {
+        EngineHost.Reset();
+        EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".json");
+        EngineHost.Log = _ => { };
+    }
+
+    /// <summary>The game as the Player starts it: scenes and prefabs registered, Init loaded, home screen up.</summary>
+    public static void Game(bool useHP = false)
+    {
+        Engine();
+        Scenes.Register(useHP);
+        EngineHost.LoadScene("Init");
+        EngineHost.Step(10);
+    }
+}
