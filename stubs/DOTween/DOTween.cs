@@ -19,8 +19,6 @@ namespace DG.Tweening
         internal TweenCallback onComplete;
         internal Sequence owner;
 
-        public bool IsActive() => !killed;
-        public bool IsComplete() => complete;
         public void Kill(bool complete = false)
         {
             if (killed) return;
@@ -80,7 +78,6 @@ namespace DG.Tweening
             if (complete && !killed) complete = false;
             return this;
         }
-        public Sequence Append(Tween t) => Insert(0, t);
 
         internal override void Advance(float dt)
         {
@@ -127,7 +124,6 @@ namespace DG.Tweening
     {
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
     }
 
     public static partial class ShortcutExtensions
@@ -152,8 +148,6 @@ namespace DG.Tweening
             Blend(target, byValue, duration, d => target.localPosition += d);
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration) =>
             Move(target, duration, () => target.position, s => endValue, v => target.position = v);
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) =>
-            Move(target, duration, () => target.localPosition, s => endValue, v => target.localPosition = v);
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration) =>
             Move(target, duration, () => target.localPosition, s => new Vector3(s.x, endValue, s.z), v => target.localPosition = v);
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>

@@ -37,7 +37,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !IsNull(o);
 
         public static void Destroy(Object obj, float t = 0) => EngineHost.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => EngineHost.DestroyNow(obj);
         public static void DestroyObject(Object obj, float t = 0) => EngineHost.Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target)
         {
@@ -106,8 +105,6 @@ namespace UnityEngine
             EngineHost.Refresh(this);
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -143,21 +140,17 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
         public static GameObject Find(string name) =>
             EngineHost.LiveObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         public static GameObject FindGameObjectWithTag(string tag) =>
             EngineHost.LiveObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
     }
 
     public partial class Component : Object
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject?.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public bool CompareTag(string t) => gameObject.tag == t;
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
@@ -183,24 +176,16 @@ namespace UnityEngine
     {
         public static void print(object message) => Debug.Log(message);
 
-        public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine, null);
+        public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             var m = EngineHost.FindMethod(GetType(), methodName, value == null ? 0 : 1);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started"); return null; }
             var routine = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-            return EngineHost.StartCoroutine(this, routine, methodName);
+            return EngineHost.StartCoroutine(this, routine);
         }
-        public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(this, c => c.methodName == methodName);
-        public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutines(this, c => c.root == routine);
-        public void StopAllCoroutines() => EngineHost.StopCoroutines(this, c => true);
 
-        public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => EngineHost.CancelInvokes(this, null);
-        public void CancelInvoke(string methodName) => EngineHost.CancelInvokes(this, methodName);
-        public bool IsInvoking(string methodName) => EngineHost.IsInvoking(this, methodName);
+        public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time);
     }
 
     public partial class Transform : Component, IEnumerable
@@ -241,15 +226,12 @@ namespace UnityEngine
             if (gameObject != null) EngineHost.Refresh(gameObject);
         }
 
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (parentT == null) return;
             parentT.children.Remove(this);
             parentT.children.Insert(Mathf.Clamp(index, 0, parentT.children.Count), this);
         }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         public Transform Find(string path)
         {
@@ -284,15 +266,10 @@ namespace UnityEngine
             get => parentT == null ? localRotation : parentT.rotation * localRotation;
             set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
         public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-        public void Translate(Vector3 v) => position = position + rotation * v;
 
         internal IEnumerable<Transform> SelfAndDescendants()
         {
@@ -310,7 +287,6 @@ namespace UnityEngine
     public partial class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -324,7 +300,5 @@ namespace UnityEngine
     public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     public sealed class HideInInspector : Attribute { }
-    public sealed class SerializeField : Attribute { }
     public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
-    public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 }

@@ -202,7 +202,7 @@ namespace UnityEngine
                     {
                         b.live = false;
                         Call(b, "OnDisable");
-                        if (!go.activeInHierarchy) StopCoroutines(b as MonoBehaviour, c => true);
+                        if (!go.activeInHierarchy) StopCoroutines(b as MonoBehaviour);
                     }
                 }
             }
@@ -221,7 +221,7 @@ namespace UnityEngine
                     var m = FindMethod(b.GetType(), "Start", 0);
                     if (m == null) continue;
                     object r = Invoke(b, m, null);
-                    if (r is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e, "Start");
+                    if (r is IEnumerator e && b is MonoBehaviour mb) StartCoroutine(mb, e);
                 }
             }
         }
@@ -325,7 +325,7 @@ namespace UnityEngine
         {
             if (b.live) { b.live = false; Call(b, "OnDisable"); }
             if (b.awoken) Call(b, "OnDestroy");
-            if (b is MonoBehaviour mb) { StopCoroutines(mb, c => true); CancelInvokes(mb, null); }
+            if (b is MonoBehaviour mb) { StopCoroutines(mb); CancelInvokes(mb); }
         }
 
         internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays,
@@ -391,18 +391,18 @@ namespace UnityEngine
 
         // ---- coroutines and invokes ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, root = routine, methodName = methodName };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (var c in coroutines.Where(c => ReferenceEquals(c.owner, owner) && which(c)).ToList())
+            foreach (var c in coroutines.Where(c => ReferenceEquals(c.owner, owner)).ToList())
             {
                 c.done = true;
                 coroutines.Remove(c);
@@ -446,8 +446,7 @@ namespace UnityEngine
                     Coroutine inner => !endOfFrame && inner.done,
                     _ => !endOfFrame,
                 };
-                if (ready && co.startFrame != Time.frameCount) Advance(co);
-                else if (ready && co.wait is WaitForEndOfFrame) Advance(co);
+                if (ready && (co.startFrame != Time.frameCount || co.wait is WaitForEndOfFrame)) Advance(co);
             }
         }
 
@@ -455,23 +454,19 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public string method;
-            public float time, repeat;
+            public float time;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat) =>
-            invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + delay, repeat = repeat });
+        internal static void AddInvoke(MonoBehaviour owner, string method, float delay) =>
+            invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + delay });
 
-        internal static void CancelInvokes(MonoBehaviour owner, string method) =>
-            invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            invokes.Any(i => ReferenceEquals(i.owner, owner) && i.method == method);
+        internal static void CancelInvokes(MonoBehaviour owner) => invokes.RemoveAll(i => ReferenceEquals(i.owner, owner));
 
         static void RunInvokes()
         {
             foreach (var i in invokes.Where(i => i.time <= Time.time + 1e-4f).ToList())
             {
-                if (i.repeat > 0) i.time += i.repeat; else invokes.Remove(i);
+                invokes.Remove(i);
                 if (Object.IsNull(i.owner) || !i.owner.gameObject.activeInHierarchy) continue;
                 var m = FindMethod(i.owner.GetType(), i.method, 0);
                 if (m != null) Invoke(i.owner, m, null);
@@ -489,8 +484,6 @@ namespace UnityEngine
     public sealed partial class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal float resumeAt;
@@ -502,10 +495,7 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float deltaTime => EngineHost.FrameTime * timeScale;
-        public static float fixedDeltaTime => EngineHost.FrameTime;
-        public static float unscaledDeltaTime => EngineHost.FrameTime;
-        public static float timeScale = 1;
+        public static float deltaTime => EngineHost.FrameTime;
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Mouse0 = 323 }
@@ -515,11 +505,7 @@ namespace UnityEngine
         internal static bool mouseDown, keyDown;
         internal static KeyCode key;
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
-        public static bool GetMouseButton(int button) => button == 0 && mouseDown;
-        public static bool GetMouseButtonUp(int button) => button == 0 && mouseDown;
         public static bool GetKeyDown(KeyCode k) => keyDown && key == k;
-        public static bool GetKey(KeyCode k) => keyDown && key == k;
-        public static Vector3 mousePosition => new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
     }
 
     public static partial class Screen
@@ -549,7 +535,6 @@ namespace UnityEngine
         public static string version => "1.0";
         public static int targetFrameRate = 60;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static string persistentDataPath => AppContext.BaseDirectory;
 
         public static SystemLanguage systemLanguage =>
             (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("zh_CN") ? SystemLanguage.ChineseSimplified : SystemLanguage.English;
@@ -559,7 +544,6 @@ namespace UnityEngine
         public static void LoadLevel(string name) => EngineHost.LoadScene(name);
         public static void LoadLevel(int index) => EngineHost.LoadScene(EngineHost.SceneNames.ElementAt(index));
         public static void Quit() => EngineHost.QuitRequested = true;
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public partial interface ILogger { bool logEnabled { get; set; } }
@@ -568,13 +552,11 @@ namespace UnityEngine
     public static partial class Debug
     {
         public static ILogger logger { get; } = new Logger();
-        public static ILogger unityLogger => logger;
         static void Write(string level, object message)
         {
             if (logger.logEnabled) EngineHost.Log(level + message);
         }
         public static void Log(object message) => Write("", message);
-        public static void LogWarning(object message) => Write("Warning: ", message);
         public static void LogError(object message) => Write("Error: ", message);
     }
 
@@ -608,9 +590,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, 'i', value.ToString());
         public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, 's', value);
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
             string dir = Path.GetDirectoryName(Path.GetFullPath(EngineHost.PrefsPath));

@@ -68,20 +68,17 @@ namespace UnityEngine.UI
     public partial class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
     public partial class MaskableGraphic : Graphic { }
 
     public partial class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public partial class Image : MaskableGraphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
 
     public partial class Selectable : UIBehaviour
@@ -156,7 +153,6 @@ namespace UnityEngine
     /// <summary>Plays nothing; remembers what it was asked to play.</summary>
     public partial class AudioSource : Behaviour
     {
-        public bool mute;
         public AudioClip lastPlayed { get; private set; }
         public int playCount { get; private set; }
         public void PlayOneShot(AudioClip clip) { lastPlayed = clip; playCount++; }
@@ -177,7 +173,6 @@ namespace UnityEngine
         public int positionCount { get => points.Count; set { while (points.Count < value) points.Add(Vector3.zero); points.RemoveRange(value, points.Count - value); } }
         public void SetVertexCount(int count) => positionCount = count;
         public void SetPosition(int index, Vector3 position) => points[index] = position;
-        public Vector3 GetPosition(int index) => points[index];
     }
     public partial class Rigidbody2D : Component { }
 
