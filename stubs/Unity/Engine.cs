@@ -560,7 +560,7 @@ namespace UnityEngine
         public static void LogError(object message) => Write("Error: ", message);
     }
 
-    /// <summary>Saved values, kept in the JSON file at EngineHost.PrefsPath.</summary>
+    /// <summary>Saved values, written to the JSON file at EngineHost.PrefsPath by Save.</summary>
     public static partial class PlayerPrefs
     {
         static Dictionary<string, string> values;
@@ -581,7 +581,7 @@ namespace UnityEngine
 
         static string Get(string key, char type) =>
             Values.TryGetValue(key, out var v) && v.Length > 1 && v[0] == type ? v.Substring(2) : null;
-        static void Set(string key, char type, string value) { Values[key] = type + ":" + value; Save(); }
+        static void Set(string key, char type, string value) => Values[key] = type + ":" + value;
 
         public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string s ? int.Parse(s) : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0) =>
