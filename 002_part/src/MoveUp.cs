@@ -53,7 +53,7 @@ public class MoveUp : MonoBehaviour {
         {
             Transform other = CenterRotate.balls[i];
             float minDistance = (other.lossyScale.x + transform.lossyScale.x) * 0.5f * bladeWidth;
-            if (other && Vector3.Distance(other.position, transform.position) < minDistance)
+            if (Vector3.Distance(other.position, transform.position) < minDistance)
             {
                 lost = true;
             }
