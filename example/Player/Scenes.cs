@@ -73,15 +73,13 @@ public static class Scenes
         Build.Obj("InitScene", null, typeof(InitScene));
     }
 
-    /// <summary>The charge points: the shop entries priced in money, and each knife's upgrade.</summary>
+    /// <summary>The charge points: the shop entries priced in money.</summary>
     static List<PayItem> PayItems()
     {
         var items = new List<PayItem>();
         foreach (var row in DataManagerShop.ShopList)
             if (row.costType == USDKUtils.UPay.COST_MONEY)
                 items.Add(new PayItem { chargeId = row.id, gpName = row.name, gpPrice = row.price });
-        foreach (var knife in DataManagerKnife.Knifes)
-            items.Add(new PayItem { chargeId = knife.id, gpName = "upgrade_" + knife.id, gpPrice = 0.99f });
         return items;
     }
 

@@ -47,12 +47,12 @@ namespace USDKUtils
         public static UDataSupport dataSupport;
 
         // A bought row costs its price (and costType, diamonds when it has none) per unit and grants
-        // its goodsId pairs, or itself when it has none; an upgrade to level n is a money charge
-        // whose shown cost is (n - 1) * 10.
+        // its goodsId pairs, or itself when it has none; an upgrade to level n costs the shown
+        // (n - 1) * 10 diamonds.
         public static UPayConfigItem GetPayConfigItem(int id, int countOrLevel, UDealPayReason reason)
         {
             if (reason != UDealPayReason.KNIFE)
-                return new UPayConfigItem { chargeId = id, costType = COST_MONEY, price = (countOrLevel - 1) * 10, goods = new int[0] };
+                return new UPayConfigItem { chargeId = id, costType = COST_DIAMOND, price = (countOrLevel - 1) * 10, goods = new int[0] };
             UDataBase row = UDataManager.GetValueById(id);
             string costType = row.GetValue("costType");
             int[] goods = row.ParseToIntArray(row.GetValue("_s_goodsId"));

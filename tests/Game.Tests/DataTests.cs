@@ -37,21 +37,6 @@ public class DataTests
     }
 
     [Fact]
-    public void PaidUpgradeRaisesTheKnifeLevel()
-    {
-        EngineHost.Reset();
-        NewPlayer();
-        Billing(6001);
-        PayAPI.PaidForTests = true;
-        try
-        {
-            Assert.True(Pay(DataManagerKnife.getDataByID(6001), UDealPayReason.dealByLevel));
-        }
-        finally { PayAPI.PaidForTests = false; }
-        Assert.Equal(2, DataManager.getLevel(6001));
-    }
-
-    [Fact]
     public void DiamondPackGrantsOnlyWhenCharged()
     {
         EngineHost.Reset();

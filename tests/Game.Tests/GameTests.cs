@@ -84,15 +84,19 @@ public class GameTests
     }
 
     [Fact]
-    public void G4_KnivesUnlockByShareAndDiamondsAndUpgradesStayUnpaid()
+    public void G4_KnivesUnlockByShareAndDiamondsAndUpgradeForTheShownDiamonds()
     {
         Fresh.Game();
         Run("click PlayBtn", "click ConfirmBtn", "click RightBtn");
         Assert.Contains("Share the game to unlock", Player.Show());
         Run("click UnlockBtn");
         Assert.True(DataManager.isGet(6002));
+        DataManager.AddDiamCount(9);
         Assert.Contains("ConfirmUITemp", Run("click UpgradeBtn"));
-        Assert.Equal(1, DataManager.getLevel(6002));
+        Assert.Equal((1, 9), (DataManager.getLevel(6002), DataManager.GetDiamCount()));
+        DataManager.AddDiamCount(1);
+        Assert.Contains("Cost \"20\"", Run("click CloseBtn", "click UpgradeBtn"));
+        Assert.Equal((2, 0), (DataManager.getLevel(6002), DataManager.GetDiamCount()));
         DataManager.AddDiamCount(100);
         Assert.Contains("Price\n        Text \"100\"", Run("click CloseBtn", "click Knife3"));
         Run("click UnlockBtn");
