@@ -131,7 +131,13 @@ static class UIPrefabs
     {
         var go = Build.UI("NoHpUI", null);
         Build.Lang(go.transform, "Text", "体力不足");
-        Build.Btn(go.transform, "CloseBtn", "关闭", () => UIManager.Instance.HidePanel("NoHpUI"));
+        Build.Btn(go.transform, "CloseBtn", "关闭", () =>
+        {
+            UIManager.Instance.HidePanel("NoHpUI");
+            // EnterGame hid the knife chooser; show it again so the player can go home, buy or wait.
+            if (ChooseKnifePanel.Instance != null)
+                ChooseKnifePanel.Instance.gameObject.SetActive(true);
+        });
         return go;
     }
 

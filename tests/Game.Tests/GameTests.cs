@@ -132,6 +132,18 @@ public class GameTests
     }
 
     [Fact]
+    public void G7_OutOfEnergyTheChooserComesBackAfterNoHpUI()
+    {
+        Fresh.Game(useHP: true);
+        Run("click PlayBtn", "click ConfirmBtn");
+        DataManager.EnergyCount = 0;
+        Assert.Contains("NoHpUI", Run("click ChooseBtn"));
+        Assert.Contains("ChooseKnifePanel", Run("click CloseBtn"));
+        Run("escape");
+        Assert.Equal("Start", Scene);
+    }
+
+    [Fact]
     public void G8_ChineseTextsWhenTheDeviceIsChinese()
     {
         string lang = Environment.GetEnvironmentVariable("LANG");
