@@ -100,7 +100,7 @@ public static class Scenes
         toggle.isOffImg = Build.Img(sound.transform, "SoundOff").gameObject;
         sound.GetComponent<Toggle>().onValueChanged.AddListener(on => toggle.OnValueChange());
 
-        Build.Btn(canvas, "CommentDialogBtn", "评论游戏", () => UIManager.Instance.ShowPanel(CommentUI.c_name, 0));
+        Build.Btn(canvas, "CommentDialogBtn", "去评论", () => UIManager.Instance.ShowPanel(CommentUI.c_name, 0));
         Build.Btn(canvas, "ExitDialogBtn", "退出", () => UIManager.Instance.ShowPanel(ExitUI.c_name, 0));
     }
 
