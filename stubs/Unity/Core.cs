@@ -22,7 +22,6 @@ namespace UnityEngine
             set { if (this is Component c && c.gameObject is GameObject g) g.name = value; else ownName = value; }
         }
 
-        public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().Name + ")";
         public override bool Equals(object o) => o is Object other ? this == other : o == null && IsNull(this);
         public override int GetHashCode() => id;
@@ -169,7 +168,6 @@ namespace UnityEngine
             get => enabledFlag;
             set { if (enabledFlag == value) return; enabledFlag = value; if (gameObject != null) EngineHost.Refresh(gameObject, false); }
         }
-        public bool isActiveAndEnabled => enabledFlag && gameObject != null && gameObject.activeInHierarchy;
     }
 
     public partial class MonoBehaviour : Behaviour

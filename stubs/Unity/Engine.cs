@@ -92,7 +92,7 @@ namespace UnityEngine
         static bool DragNow(GameObject go, Vector2 delta)
         {
             if (go == null || !go.activeInHierarchy) return false;
-            var data = new PointerEventData { position = go.transform.position, pressPosition = go.transform.position };
+            var data = new PointerEventData { position = go.transform.position };
             foreach (var h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
             data.delta = delta;
             data.position = data.position + delta;
@@ -196,7 +196,7 @@ namespace UnityEngine
                         b.awoken = true;
                         Call(b, "Awake");
                     }
-                    bool want = b.enabled && go.activeInHierarchy && !b.destroyed;
+                    bool want = b.enabled && go.activeInHierarchy;
                     if (want && !b.live) { b.live = true; Call(b, "OnEnable"); }
                     else if (!want && b.live)
                     {
@@ -540,7 +540,6 @@ namespace UnityEngine
             (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("zh_CN") ? SystemLanguage.ChineseSimplified : SystemLanguage.English;
 
         public static int loadedLevel => EngineHost.SceneNames.ToList().IndexOf(EngineHost.activeScene);
-        public static string loadedLevelName => EngineHost.activeScene;
         public static void LoadLevel(string name) => EngineHost.LoadScene(name);
         public static void LoadLevel(int index) => EngineHost.LoadScene(EngineHost.SceneNames.ElementAt(index));
         public static void Quit() => EngineHost.QuitRequested = true;
@@ -612,7 +611,6 @@ namespace UnityEngine
             return file == null ? null : new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
         }
         public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static Object Load(string path, Type type) => type.IsInstanceOfType(Load(path)) ? Load(path) : null;
     }
 }
 
