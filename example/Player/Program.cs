@@ -12,9 +12,7 @@ public static class Player
 
     public static void Main(string[] args)
     {
-        Scenes.Register(args.Contains("--useHP"));
-        EngineHost.LoadScene("Init");
-        EngineHost.Step(10);
+        Start(args.Contains("--useHP"));
         Console.WriteLine(Help);
         Console.WriteLine(Show());
         string line;
@@ -23,6 +21,14 @@ public static class Player
             if (line.Trim() == "quit") break;
             Console.WriteLine(Run(line));
         }
+    }
+
+    /// <summary>Registers the scenes and prefabs, loads Init and runs frames up to the home screen.</summary>
+    public static void Start(bool useHP)
+    {
+        Scenes.Register(useHP);
+        EngineHost.LoadScene("Init");
+        EngineHost.Step(10);
     }
 
     /// <summary>Runs one typed command, then the frames that it takes, and says what happened.</summary>

@@ -24,7 +24,7 @@ public static class Scenes
         UIPrefabs.RegisterAll();
     }
 
-    static Sprite[] Sprites(int count)
+    internal static Sprite[] Sprites(int count)
     {
         var sprites = new Sprite[count];
         for (int i = 0; i < count; i++) sprites[i] = new Sprite { name = "sprite" + i };
@@ -188,8 +188,7 @@ public static class Scenes
 
         Info(canvas);
         ChooseKnife(canvas, ballPos);
-        var tip = Build.Add<Text>("tipText", canvas);
-        tip.gameObject.AddComponent<TipTool>().startPos = new Vector3(0, 200, 0);
+        UIPrefabs.Tip().transform.SetParent(canvas, false);
     }
 
     static void ChooseKnife(Transform canvas, BallPos ballPos)

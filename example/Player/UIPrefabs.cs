@@ -46,8 +46,7 @@ static class UIPrefabs
         var t = go.transform;
         Build.Lang(t, "Title", "新飞刀");
         push.knifeImg = Build.Img(t, "KnifeImg");
-        push.knifeSprites = new Sprite[DataManagerKnife.getCount()];
-        for (int i = 0; i < push.knifeSprites.Length; i++) push.knifeSprites[i] = new Sprite { name = "Knife" + i };
+        push.knifeSprites = Scenes.Sprites(DataManagerKnife.getCount());
         push.priceText = Build.Label(t, "Price");
         Build.Btn(t, "BuyBtn", "购买", push.OnClickBuy);
         Build.Btn(t, "NoBtn", "不了", push.OnClickNO);
@@ -148,7 +147,7 @@ static class UIPrefabs
         return go;
     }
 
-    static GameObject Tip()
+    internal static GameObject Tip()
     {
         var text = Build.Add<Text>("tipText", null);
         text.gameObject.AddComponent<TipTool>().startPos = new Vector3(0, 200, 0);

@@ -18,8 +18,6 @@ static class Fresh
     public static void Game(bool useHP = false)
     {
         Engine();
-        Scenes.Register(useHP);
-        EngineHost.LoadScene("Init");
-        EngineHost.Step(10);
+        Player.Start(useHP);
     }
 }
