@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using com.games.gp.sdks.pay;
 using UnityEngine;
@@ -11,7 +9,7 @@ public class DataTests
     // A new player with the toolkit joined as the game's start joins it; GameManager must exist for energy.
     static GameManager NewPlayer(bool useHP = false)
     {
-        EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "data-tests-" + Guid.NewGuid() + ".json");
+        Fresh.Engine();
         USDKUtils.UPay.dataSupport = new DataSuport();
         GameManager gm = new GameObject("GameManager").AddComponent<GameManager>();
         gm.useHP = useHP;
@@ -19,15 +17,8 @@ public class DataTests
         return gm;
     }
 
-    // Billing as the Init scene sets it up: pay items for the given charge ids, then the SDK.
-    static void Billing(params int[] chargeIds)
-    {
-        GameObject go = new GameObject("U3DPayConfig");
-        go.SetActive(false);
-        go.AddComponent<U3DPayConfig>().GPPayItems = chargeIds.Select(id => new PayItem { chargeId = id, gpName = "item" + id, gpPrice = 1 }).ToList();
-        go.SetActive(true);
-        JALDELIX.Init(null);
-    }
+    static void Billing(params int[] chargeIds) =>
+        Fresh.Sdk(null, chargeIds.Select(id => new PayItem { chargeId = id, gpName = "item" + id, gpPrice = 1 }).ToList());
 
     static bool? Pay(UDataBase data, UDealPayReason reason, int pageId = -1)
     {
@@ -39,7 +30,6 @@ public class DataTests
     [Fact]
     public void DiamondPackGrantsOnlyWhenCharged()
     {
-        EngineHost.Reset();
         NewPlayer();
         Billing(5000);
         UDataShop pack = DataManagerShop.getDataByID(5000);
@@ -73,7 +63,6 @@ public class DataTests
     [Fact]
     public void LevelProgressSurvivesARestart()
     {
-        EngineHost.Reset();
         NewPlayer();
         Assert.Equal(1, DataManager.GetGameLevel());
         DataManager.SetCurrentLevel(7);
@@ -87,7 +76,6 @@ public class DataTests
     [Fact]
     public void TooFewDiamondsBuysNothing()
     {
-        EngineHost.Reset();
         NewPlayer(useHP: true);
         DataManager.AddDiamCount(99);
         UDataKnifeConfig knife = DataManagerKnife.getDataByID(6004);
@@ -104,7 +92,6 @@ public class DataTests
     [Fact]
     public void EnergyStaysWithinZeroAndMax()
     {
-        EngineHost.Reset();
         GameManager gm = NewPlayer(useHP: true);
         DataManager.EnergyCount = gm.maxEnergy + 5;
         Assert.Equal(gm.maxEnergy, DataManager.EnergyCount);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -12,6 +13,16 @@ static class Fresh
         EngineHost.Reset();
         EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".json");
         EngineHost.Log = _ => { };
+    }
+
+    /// <summary>Billing as the Init scene sets it up: the charge points, then the SDK.</summary>
+    public static void Sdk(SDKCallback callback, List<PayItem> chargePoints)
+    {
+        var go = new GameObject("U3DPayConfig");
+        go.SetActive(false);
+        go.AddComponent<U3DPayConfig>().GPPayItems = chargePoints;
+        go.SetActive(true);
+        JALDELIX.Init(callback);
     }
 
     /// <summary>The game as the Player starts it: scenes and prefabs registered, Init loaded, home screen up.</summary>

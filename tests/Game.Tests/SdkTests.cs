@@ -30,17 +30,12 @@ public class SdkTests
     // Engine reset, fresh prefs, a pay config with charge points 1 (0.99$) and 2 (monthly, 4.99$), then Init.
     Rec Boot(bool nullCallback = false)
     {
-        EngineHost.Reset();
-        EngineHost.PrefsPath = Path.Combine(Path.GetTempPath(), "sdk-" + Guid.NewGuid() + ".json");
+        Fresh.Engine();
         EngineHost.Log = log.Add;
-        var go = new GameObject("U3DPayConfig");
-        go.SetActive(false);
-        go.AddComponent<U3DPayConfig>().GPPayItems = new List<PayItem> {
-            new PayItem { chargeId = 1, gpName = gems = "gems_" + Guid.NewGuid(), gpPrice = 0.99f },
-            new PayItem { chargeId = 2, gpName = "month_" + Guid.NewGuid(), gpPrice = 4.99f, isMonthly = true } };
-        go.SetActive(true);
         var rec = new Rec();
-        JALDELIX.Init(nullCallback ? null : rec);
+        Fresh.Sdk(nullCallback ? null : rec, new List<PayItem> {
+            new PayItem { chargeId = 1, gpName = gems = "gems_" + Guid.NewGuid(), gpPrice = 0.99f },
+            new PayItem { chargeId = 2, gpName = "month_" + Guid.NewGuid(), gpPrice = 4.99f, isMonthly = true } });
         return rec;
     }
 
@@ -300,9 +295,7 @@ public class SdkTests
         finally { PayAPI.PaidForTests = false; }
         Assert.Equal(5.98f, JALDELIX.TotalPay, 3);
         Assert.Contains(log, l => l.StartsWith("LogAPI log 3 ") && l.Contains("\"ChargeMoney\":4.99") && l.Contains("\"ChargeHeroId\":\"1_5\""));
-        string prefs = EngineHost.PrefsPath;
         EngineHost.Reset();
-        EngineHost.PrefsPath = prefs;
         Assert.Equal(5.98f, JALDELIX.TotalPay, 3);
         Assert.Equal(5.98f, JALDELIX.TodayPay, 3);
         PlayerPrefs.SetString("__PayDay", "2000-01-01");
