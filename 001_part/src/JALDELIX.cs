@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class JALDELIX 
@@ -328,7 +329,7 @@ public class JALDELIX
 			val = serverDynamicData [key];
 		}
 		float _i = -1;
-		if (float.TryParse (val, out _i)) {
+		if (float.TryParse (val, NumberStyles.Float, CultureInfo.InvariantCulture, out _i)) {
 			deaultVal = _i;
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 class U3DAdResultCallback : MonoBehaviour
@@ -50,7 +51,7 @@ class U3DAdResultCallback : MonoBehaviour
 		Debug.LogError("OnCD:" + data);
 		var pars = data.Split('_');
 		int pushType = int.Parse(pars[0]);
-		float left = float.Parse(pars[1]);
+		float left = float.Parse(pars[1], CultureInfo.InvariantCulture);
 		if(OnResultEvt!=null)OnResultEvt(false, (PushType)pushType, AdPlayResultCode.CD, left);
 	}
 
@@ -58,7 +59,7 @@ class U3DAdResultCallback : MonoBehaviour
 		Debug.LogError("OnQUARORIOWallReward:" + data);
 		var pars = data.Split('_');
 		int pushType = int.Parse(pars[0]);
-		float got = float.Parse(pars[1]);
+		float got = float.Parse(pars[1], CultureInfo.InvariantCulture);
 		if(OnResultEvt!=null)OnResultEvt(true, (PushType)pushType, AdPlayResultCode.成功, got);
 	}
 

@@ -84,6 +84,8 @@ public class User {
 					mUpdateNicknameCallback(false, data);
 				}
 				
+			}else{
+				mUpdateNicknameCallback(false, data);
 			}
 		}catch{
 			mUpdateNicknameCallback(false, data);

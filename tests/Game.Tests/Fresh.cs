@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -23,6 +24,15 @@ static class Fresh
         go.AddComponent<U3DPayConfig>().GPPayItems = chargePoints;
         go.SetActive(true);
         JALDELIX.Init(callback);
+    }
+
+    /// <summary>Runs as on a device whose culture is <paramref name="name"/>, e.g. de-DE with its comma decimals.</summary>
+    public static void Culture(string name, Action run)
+    {
+        CultureInfo old = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(name);
+        try { run(); }
+        finally { CultureInfo.CurrentCulture = old; }
     }
 
     /// <summary>The game as the Player starts it: scenes and prefabs registered, Init loaded, home screen up.</summary>

@@ -280,6 +280,21 @@ public class SdkTests
     }
 
     [Fact]
+    public void DeviceNumbersReadTheSameOnACommaDecimalDevice()
+    {
+        Fresh.Culture("de-DE", () =>
+        {
+            Boot();
+            var got = new List<string>();
+            JALDELIX.ShowAdAndVideo(1, (ok, type, code, rate) => got.Add(code + " " + rate));
+            GameObject.Find("JavaAdCallback").SendMessage("OnCD", "0_2.6");
+            Assert.Equal("CD 3", got.Last());
+            Device.SendMessage("onGotPackListData", "{\"param\":{\"f\":\"0.5\"}}");
+            Assert.Equal(0.5f, JALDELIX.GetServerParamF("f", 1));
+        });
+    }
+
+    [Fact]
     public void PaidChargesAddToPersistedTotalsAndTodayResetsOnANewDay()
     {
         Boot();
