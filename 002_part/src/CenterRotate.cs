@@ -178,7 +178,7 @@ public class CenterRotate : MonoBehaviour {
                 {
                     return;
                 }
-                centerTransform.Rotate(new Vector3(0, 0, (float)(degree / originBall)));
+                centerTransform.Rotate(new Vector3(0, 0, (float)degree / originBall));
             }
             else
             {

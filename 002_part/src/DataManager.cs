@@ -336,7 +336,7 @@ public static class DataManager
             GameManager.Instance.energyNotFull = false;
             return;
         }
-        DateTime lastTime = DateTime.Parse(d);
+        DateTime lastTime = DateTime.Parse(d, System.Globalization.CultureInfo.InvariantCulture);
         // Only whole intervals count: 17 minutes at 5 minutes each adds 3 points, and the setter
         // caps the total at maxEnergy.
         TimeSpan timeSpan = DateTime.Now - lastTime;

@@ -121,10 +121,11 @@ public static class DataManagerKnife
     /// <returns></returns>
     public static bool isAllBuy()
     {
-        // Collects the knives not yet owned; if none are left, all are bought.
+        // Collects the knives PushUI can offer, not owned and bought with diamonds (UnlockType 2);
+        // if none are left, all are bought.
         List<UDataKnifeConfig> list = getDatasByCondition(_roleData =>
         {
-            if (_roleData.isGet())
+            if (_roleData.isGet() || _roleData.UnlockType != 2)
                 return false;
             else
                 return true;

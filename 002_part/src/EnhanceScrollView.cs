@@ -477,7 +477,7 @@ public class EnhanceScrollView : MonoBehaviour
         cloneKnife.transform.position = position;
         knifeTrans = cloneKnife.transform;
         GameObject originLine = Instantiate(entityLine) as GameObject;
-        GameObject afterLine = new GameObject();
+        GameObject afterLine = null;
         knifeTrans.DOLocalMoveY(yOffset, largeTime);
         bg.GetComponent<Image>().DOFade(.8f, fadeTime);
         Vector3 originScale = knifeTrans.localScale;

@@ -135,7 +135,7 @@ public class GameManager :MonoBehaviour {
     void InitTime() {
         time = UPlayerUtils.GetString("timeCountDown", String.Empty);
         if (!String.IsNullOrEmpty(time)) {
-            lastTime = DateTime.Parse(time);
+            lastTime = DateTime.Parse(time, CultureInfo.InvariantCulture);
         }
     }
 
@@ -150,7 +150,7 @@ public class GameManager :MonoBehaviour {
         IOSPaymentManager.instance.payLoadingUI = g;
     }
 
-    private void OnApplicationFoucs() {
+    private void OnApplicationFocus(bool hasFocus) {
         JALDELIX.ShowAdAndVideo(3, (b, type, arg3, arg4) => {
             if (arg3 == AdPlayResultCode.跳过) {
                 return;

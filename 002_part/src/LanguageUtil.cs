@@ -43,7 +43,7 @@ public class LanguageUtil
             case SystemLanguage.Faroese:
                 return "fo";
             case SystemLanguage.Finnish:
-                return "fu";
+                return "fi";
             case SystemLanguage.French:
                 return "fr";
             case SystemLanguage.German:

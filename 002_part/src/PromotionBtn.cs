@@ -29,7 +29,7 @@ public class PromotionBtn : MonoBehaviour
 
     IEnumerator InitBtn()
     {
-        yield return 3f;
+        yield return new WaitForSeconds(3f);
         mgr = PromotionManager.instance;
 
         print("mgr: " + mgr);

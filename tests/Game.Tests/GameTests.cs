@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -141,6 +142,11 @@ public class GameTests
         Assert.Contains("ChooseKnifePanel", Run("click CloseBtn"));
         Run("escape");
         Assert.Equal("Start", Scene);
+        // Energy saved long ago on a device whose dates read day first is credited at the next launch.
+        UPlayerUtils.Save(DataManager.c_keyTime, new DateTime(2026, 1, 13, 8, 0, 0).ToString(CultureInfo.InvariantCulture));
+        EngineHost.Reset();
+        Fresh.Culture("de-DE", () => Player.Start(true));
+        Assert.Equal(20, DataManager.EnergyCount);
     }
 
     [Fact]
@@ -195,13 +201,13 @@ public class GameTests
             Fresh.Game();
             var log = new List<string>();
             EngineHost.Log = log.Add;
-            Assert.Contains("PromotionBtn [button]", Run("wait 5"));
+            Assert.Contains("PromotionBtn [button]", Run("wait 180"));
             Run("click PromotionBtn");
             Assert.Contains(log, l => l.Contains("promotion 7 clicked") && l.Contains("market://other"));
         }
         finally { Environment.SetEnvironmentVariable("PROMOTION_FILE", null); }
         Fresh.Game();
-        Assert.DoesNotContain("PromotionBtn", Player.Show());
+        Assert.DoesNotContain("PromotionBtn", Run("wait 180"));
     }
 
     [Fact]

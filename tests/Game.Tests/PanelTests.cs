@@ -102,5 +102,9 @@ public class PanelTests
             UIManager.Instance.HidePanel(PushUI.c_name);
             EngineHost.Step();
         }
+        // With every diamond knife owned nothing is offered, though share and comment knives are not owned.
+        foreach (UDataKnifeConfig knife in DataManagerKnife.Knifes)
+            DataManager.setCount(knife.id, knife.UnlockType == 2 ? 1 : 0);
+        Assert.True(DataManagerKnife.isAllBuy());
     }
 }
