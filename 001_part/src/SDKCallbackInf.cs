@@ -154,7 +154,7 @@ class SDKCallbackInf : MonoBehaviour {
 		while (e.MoveNext ()) {
 			var key = e.Current.ToString ();
 			if (!string.IsNullOrEmpty (key)) {
-				string value = json [key].ToString ();
+				string value = Convert.ToString (json [key], System.Globalization.CultureInfo.InvariantCulture);
 				JALDELIX.serverDynamicData [key] = value;
 				if (PrintData) {
 					Debug.Log (key + " ==> " + value);

@@ -341,7 +341,8 @@ public static class DataManager
         // caps the total at maxEnergy.
         TimeSpan timeSpan = DateTime.Now - lastTime;
         // 每刷新5分钟加1点体力
-        EnergyCount += (int)timeSpan.TotalMinutes / GameManager.Instance.energyIntervalMinu;
+        // A clock set back since (a time zone or daylight saving change) credits nothing.
+        EnergyCount += Math.Max(0, (int)timeSpan.TotalMinutes / GameManager.Instance.energyIntervalMinu);
     }
 
     #endregion

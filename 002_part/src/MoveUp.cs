@@ -20,9 +20,12 @@ public class MoveUp : MonoBehaviour {
 
     private bool stuck;
     private bool lost;
+    // The knife thrown last: the round is won when it sticks and the pile is empty.
+    private static MoveUp lastThrown;
 
     void OnEnable()
     {
+        lastThrown = this;
         transform.SetParent(null, true);
     }
 
@@ -67,7 +70,7 @@ public class MoveUp : MonoBehaviour {
         }
         AudioManager.Instance.PlayHitClip();
         CenterRotate.Instance.Shake();
-        if (BallPos.balls.Count == 0 && GameManager.Instance.isWin)
+        if (BallPos.balls.Count == 0 && lastThrown == this && GameManager.Instance.isWin)
         {
             Win();
         }

@@ -1,7 +1,8 @@
 /*
  * Offers one random knife that the player does not own and whose UnlockType is 2, and shows its
  * sprite and diamond price. Buying goes through the pay flow and reloads the main scene on
- * success. Declining shows the fail panel and closes this one.
+ * success. Declining after a lost round shows the fail panel; declining the offer made over the knife
+ * chooser goes back to it. Either way this panel closes.
  */
 using DG.Tweening;
 using UnityEngine;
@@ -52,7 +53,8 @@ public class PushUI : MonoBehaviour {
     }
     // 拒绝
     public void OnClickNO() {
-        UIManager.Instance.ShowPanel("FailUI");
+        if (!ChooseKnifePanel.Instance.gameObject.activeSelf)
+            UIManager.Instance.ShowPanel("FailUI");
         UIManager.Instance.HidePanel(c_name);
     }
 

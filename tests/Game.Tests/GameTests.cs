@@ -82,6 +82,25 @@ public class GameTests
         Assert.Contains("FailUI", Run("click NoBtn"));
         Run("click CloseBtn");
         Assert.Equal("Finish", Scene);
+        // Offered over the knife chooser after five wins, declining goes back to the chooser.
+        UPlayerUtils.Save("continuesWinTime", 5);
+        Assert.Contains("PushUI", Run("click ConfirmBtn", "click ConfirmBtn"));
+        string declined = Run("click NoBtn");
+        Assert.DoesNotContain("FailUI", declined);
+        Assert.Contains("ChooseKnifePanel", declined);
+    }
+
+    [Fact]
+    public void G3_TheLastKnifeLosesWhenItHitsTheOneThrownJustBefore()
+    {
+        Fresh.Game();
+        EnterLevel();
+        for (int i = 0; i < 4; i++) Player.Run("tap");
+        EngineHost.Tap();
+        EngineHost.Step(1);
+        Assert.Contains("FailUI", Run("tap", "wait 60"));
+        Assert.Equal("NewMain", Scene);
+        Assert.Equal(1, DataManager.GetGameLevel());
     }
 
     [Fact]
@@ -147,6 +166,12 @@ public class GameTests
         EngineHost.Reset();
         Fresh.Culture("de-DE", () => Player.Start(true));
         Assert.Equal(20, DataManager.EnergyCount);
+        // A clock set back since the last refill (daylight saving ends) takes no energy.
+        DataManager.EnergyCount = 10;
+        UPlayerUtils.Save(DataManager.c_keyTime, DateTime.Now.AddMinutes(30).ToString(CultureInfo.InvariantCulture));
+        EngineHost.Reset();
+        Player.Start(true);
+        Assert.Equal(10, DataManager.EnergyCount);
     }
 
     [Fact]

@@ -289,8 +289,9 @@ public class SdkTests
             JALDELIX.ShowAdAndVideo(1, (ok, type, code, rate) => got.Add(code + " " + rate));
             GameObject.Find("JavaAdCallback").SendMessage("OnCD", "0_2.6");
             Assert.Equal("CD 3", got.Last());
-            Device.SendMessage("onGotPackListData", "{\"param\":{\"f\":\"0.5\"}}");
+            Device.SendMessage("onGotPackListData", "{\"param\":{\"f\":\"0.5\",\"g\":0.5}}");
             Assert.Equal(0.5f, JALDELIX.GetServerParamF("f", 1));
+            Assert.Equal(0.5f, JALDELIX.GetServerParamF("g", 1));
         });
     }
 
