@@ -101,12 +101,13 @@ public class SdkTests
     }
 
     [Fact]
-    public void S5_ServerParamsFromPackageListData()
+    public void S5_ServerParamsFromPackageListData() => Fresh.Culture("de-DE", () =>
     {
+        // On a comma-decimal phone: the server's dot decimals, as text ("f") or number ("g"), read the same.
         Boot();
         string got = null;
         JALDELIX.OnGotPackageListDataEvent += d => got = d;
-        string data = "{\"param\":{\"on\":\"1\",\"off\":0,\"n\":\"6\",\"f\":\"0.5\",\"s\":\"x\",\"bad\":\"abc\"}}";
+        string data = "{\"param\":{\"on\":\"1\",\"off\":0,\"n\":\"6\",\"f\":\"0.5\",\"g\":0.5,\"s\":\"x\",\"bad\":\"abc\"}}";
         Device.SendMessage("onGotPackListData", data);
         Assert.Equal(data, got);
         Assert.Equal(data, JALDELIX.serverControlData);
@@ -116,9 +117,10 @@ public class SdkTests
         Assert.Equal(6, JALDELIX.GetServerParamI("n", 1));
         Assert.Equal(3, JALDELIX.GetServerParamI("bad", 3));
         Assert.Equal(0.5f, JALDELIX.GetServerParamF("f", 1));
+        Assert.Equal(0.5f, JALDELIX.GetServerParamF("g", 1));
         Assert.Equal("x", JALDELIX.GetServerParamS("s", ""));
         Assert.Equal("d", JALDELIX.GetServerParamS("missing", "d"));
-    }
+    });
 
     [Fact]
     public void S6_RewardsCdKeysJumpPageAndUiMode()
@@ -268,8 +270,9 @@ public class SdkTests
     }
 
     [Fact]
-    public void AdResultRateIsRoundedToInt()
+    public void AdResultRateIsRoundedToInt() => Fresh.Culture("de-DE", () =>
     {
+        // On a comma-decimal phone the device's "2.6" is still 2.6.
         Boot();
         var got = new List<string>();
         JALDELIX.ShowAdAndVideo(1, (ok, type, code, rate) => got.Add(ok + " " + code + " " + rate));
@@ -277,23 +280,7 @@ public class SdkTests
         ads.SendMessage("OnCD", "0_2.6");
         ads.SendMessage("OnLimit", "1");
         Assert.Equal(new[] { "True 成功 0", "False CD 3", "False 上限 0" }, got);
-    }
-
-    [Fact]
-    public void DeviceNumbersReadTheSameOnACommaDecimalDevice()
-    {
-        Fresh.Culture("de-DE", () =>
-        {
-            Boot();
-            var got = new List<string>();
-            JALDELIX.ShowAdAndVideo(1, (ok, type, code, rate) => got.Add(code + " " + rate));
-            GameObject.Find("JavaAdCallback").SendMessage("OnCD", "0_2.6");
-            Assert.Equal("CD 3", got.Last());
-            Device.SendMessage("onGotPackListData", "{\"param\":{\"f\":\"0.5\",\"g\":0.5}}");
-            Assert.Equal(0.5f, JALDELIX.GetServerParamF("f", 1));
-            Assert.Equal(0.5f, JALDELIX.GetServerParamF("g", 1));
-        });
-    }
+    });
 
     [Fact]
     public void PaidChargesAddToPersistedTotalsAndTodayResetsOnANewDay()
