@@ -12,12 +12,12 @@ class __LogSender
 
     public void SendPageLog(bool isPage, string from, string to, string mark)
     {
-        InitLog(8);
+        InitLog((int)_LogType.页面跳转日志);
         SetPageType(isPage ? 1 : 2);
         SetPageFrom(from);
         SetPageTo(to);
         SetPageRemark(mark);
-        SendLog(8);
+        SendLog((int)_LogType.页面跳转日志);
     }
     public void SendStartGameLog()
     {
@@ -29,7 +29,7 @@ class __LogSender
     }
     void SendPlayLog(int code,int revieveCount,float distance,float score,int gameTimeSeconds,int coinCollection)
     {
-        InitLog(1);
+        InitLog((int)_LogType.死亡日志);
         SetDeathScore((int)score);
         SetDeathDistance((int)distance);
         SetDeathRoadName(JALDELIX.mInf.GetGameLevel(false));
@@ -37,11 +37,11 @@ class __LogSender
         SetDeathCoinCollection(coinCollection);
         SetDeathGameTime(gameTimeSeconds);
         SetDeathResult(code);
-        SendLog(1);
+        SendLog((int)_LogType.死亡日志);
     }
     public void SendConsumeLog(bool isBuyItem, int costCount, int coinOrDiamondId, int itemIdFor, int consumePath)
     {
-        InitLog(2);
+        InitLog((int)_LogType.消费日志);
         SetConsumeHeroId((isBuyItem ? 1 : 4) + "_" + itemIdFor);
         SetConsumeCardNum(coinOrDiamondId);
         SetConsumeItemId(itemIdFor);
@@ -49,7 +49,7 @@ class __LogSender
         SetConsumeDiamondNum(costCount);
         SetConsumePath(consumePath);
         SetConsumeMaxLevel(JALDELIX.mInf.GetGameLevel(true));
-        SendLog(2);
+        SendLog((int)_LogType.消费日志);
     }
     public void SendPaymentLog(bool isBuyItem, int chargeId, int itemIdFor, int consumePath)
     {
@@ -62,14 +62,14 @@ class __LogSender
 			} else {
 				Debug.Log("config : " + item.gpPrice);
 			}
-			InitLog (3);
+			InitLog ((int)_LogType.计费日志);
 			SetChargeId (chargeId);
 			SetChargeHeroId ((isBuyItem ? 1 : 4) + "_" + itemIdFor);
 			SetChargeMoney (money);
 			SetChargeLevel (JALDELIX.mInf.GetGameLevel (false));
 			SetChargePath (consumePath);
 			SetChargeMaxLevel (JALDELIX.mInf.GetGameLevel (true));
-			SendLog (3);
+			SendLog ((int)_LogType.计费日志);
 		}catch(Exception e){
 			Debug.LogError ("sendPaymentLog Exception ===="+ e.Message);
 		}

@@ -96,17 +96,17 @@ public class ChooseKnifePanel : MonoBehaviour {
 
         switch (m_knife.UnlockType)
         {
-            case 0:
+            case (int)UnlockType.分享:
                 priceObj.SetActive(false);
                 unlockTip.text = LanguageManager.GetString("分享游戏");
                 m_btnType = 1;
                 break;
-            case 1:
+            case (int)UnlockType.评论:
                 priceObj.SetActive(false);
                 unlockTip.text = LanguageManager.GetString("评论游戏");
                 m_btnType = 2;
                 break;
-            case 2:
+            case (int)UnlockType.购买:
                 priceObj.SetActive(true);
                 unlockTip.text = string.Empty;
                 priceText.text = m_knife.price.ToString();

@@ -31,9 +31,9 @@ public class ChooseLevelPanel : MonoBehaviour {
 
     public void OnClickJumpBtn()
     {
-        JALDELIX.ShowAdAndVideo(-1, (bool p1, PushType p2, AdPlayResultCode p3, int p4) =>
+        JALDELIX.ShowAdAndVideo((int)ADpos.选关界面, (bool ok, PushType type, AdPlayResultCode code, int rate) =>
         {
-            if (p3 == AdPlayResultCode.成功)
+            if (code == AdPlayResultCode.成功)
             {
                 tipImg.SetActive(true);
                 DataManager.SetMaxLevel(0);
@@ -43,7 +43,7 @@ public class ChooseLevelPanel : MonoBehaviour {
             else
             { 
                 failImg.SetActive(true);
-                Debug.Log("失败原因： " + p3.ToString());
+                Debug.Log("失败原因： " + code.ToString());
             }
         });
     }

@@ -12,16 +12,16 @@ public class ConfirmUITemp : MonoBehaviour {
 
     public void OnClickFreeDiam()
     {
-        JALDELIX.ShowAdAndVideo(-4, (b,type, arg3, arg4) =>
+        JALDELIX.ShowAdAndVideo((int)ADpos.钻石不足提示框, (ok, type, code, rate) =>
         {
-            if (arg3 == AdPlayResultCode.成功)
+            if (code == AdPlayResultCode.成功)
             {
                 var count = GameManager.Instance.videoReward;
                 DataManager.AddDiamCount(count);
                 TipTool.ShowTip(LanguageManager.GetString("获得") + count + LanguageManager.GetString("钻石s"));
                 OnClose();
             }
-            else if (arg3 == AdPlayResultCode.上限)
+            else if (code == AdPlayResultCode.上限)
             {
             //上限（3），当日播放达到上限
                 TipTool.ShowTip(LanguageManager.GetString("今日播放数达到上限"));

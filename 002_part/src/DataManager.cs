@@ -80,8 +80,8 @@ public static class DataManager
     /// <summary>
     /// Diamonds are stored as the count of item id 1.
     /// </summary>
-    public static int GetDiamCount() { return getCount(1); }
-    public static void AddDiamCount(int count) { addCount(1, count); sendListener(); }
+    public static int GetDiamCount() { return getCount((int)CustomItemId.钻石); }
+    public static void AddDiamCount(int count) { addCount((int)CustomItemId.钻石, count); sendListener(); }
 
     public static int getCount(this UDataBase data)
     {
@@ -305,7 +305,7 @@ public static class DataManager
             // With the energy module off, energy reads as 10 and writes are ignored.
             if (!GameManager.Instance.useHP)
                 return 10;
-            return UPlayerUtils.GetInt(c_keyCount + 4, GameManager.Instance.maxEnergy);
+            return UPlayerUtils.GetInt(c_keyCount + (int)CustomItemId.体力, GameManager.Instance.maxEnergy);
         }
         set {
             if (!GameManager.Instance.useHP)
@@ -313,7 +313,7 @@ public static class DataManager
             int max = GameManager.Instance.maxEnergy;
             // Clamps into 0 to maxEnergy: with a max of 20, 25 saves 20 and -3 saves 0.
             int count = value >= max ? max : value;
-            UPlayerUtils.Save(c_keyCount + 4, count >= 0 ? count : 0);
+            UPlayerUtils.Save(c_keyCount + (int)CustomItemId.体力, count >= 0 ? count : 0);
             if (EnergyCount >= GameManager.Instance.maxEnergy) {
                 UPlayerUtils.Save("canRecordTime", 0);
             }

@@ -125,7 +125,7 @@ public static class DataManagerKnife
         // if none are left, all are bought.
         List<UDataKnifeConfig> list = getDatasByCondition(_roleData =>
         {
-            if (_roleData.isGet() || _roleData.UnlockType != 2)
+            if (_roleData.isGet() || _roleData.UnlockType != (int)UnlockType.购买)
                 return false;
             else
                 return true;

@@ -45,7 +45,7 @@ public class FailUI : MonoBehaviour
             {
                 times = 0;
                 print("播放插屏广告");
-                JALDELIX.ShowAdAndVideo(4, (b, type, arg3, arg4) => {
+                JALDELIX.ShowAdAndVideo((int)ADpos.第10关以后的失败界面, (ok, type, code, rate) => {
                 });
             }
         }
@@ -91,7 +91,7 @@ public class FailUI : MonoBehaviour
 
     public void OnClickAddEnergy()
     {
-        UDataShop data = DataManagerShop.getDataByID(5004);// 购买体力按钮在shopData的id为5004的数据里面
+        UDataShop data = DataManagerShop.getDataByID((int)CustomItemId.补满体力);// 购买体力按钮在shopData的id为5004的数据里面
         if (DataManager.GetDiamCount() < 20)
         {
             UIManager.Instance.ShowPanel("ShopPanel", 0);

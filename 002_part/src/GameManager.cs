@@ -151,8 +151,8 @@ public class GameManager :MonoBehaviour {
     }
 
     private void OnApplicationFocus(bool hasFocus) {
-        JALDELIX.ShowAdAndVideo(3, (b, type, arg3, arg4) => {
-            if (arg3 == AdPlayResultCode.跳过) {
+        JALDELIX.ShowAdAndVideo((int)ADpos.home键, (ok, type, code, rate) => {
+            if (code == AdPlayResultCode.跳过) {
                 return;
             }
         });

@@ -27,7 +27,7 @@ public class PushUI : MonoBehaviour {
     int RandomKnifeIndex() {
         int rnd = Random.Range(0, DataManagerKnife.Knifes.Length);
         // Rerolls by recursion until the pick is unowned and has UnlockType 2.
-        if (DataManager.isGet(knifesData[rnd].id) || knifesData[rnd].UnlockType != 2) {
+        if (DataManager.isGet(knifesData[rnd].id) || knifesData[rnd].UnlockType != (int)UnlockType.购买) {
             return RandomKnifeIndex();
         }
         return rnd;
