@@ -55,8 +55,7 @@ class __LogSender
     {
 		try{
 			PayItem item = U3DPayConfig.GetPayItem(chargeId);
-			float money = 0;
-			money = item!=null ? item.gpPrice : 0;
+			float money = item!=null ? item.gpPrice : 0;
 			if (item == null) {
 				Debug.Log("config is null");
 			} else {

@@ -77,7 +77,7 @@ public class BallPos : MonoBehaviour {
 		for (int i = 0; i < ballNum; i++)
 		{
 			ballName = "ball" + (ballNum - i);
-			GameObject ball = Instantiate(knifePrefab) as GameObject;	
+			GameObject ball = Instantiate(knifePrefab);	
 			ball.name = ballName;
 			ball.transform.SetParent(transform, false);
 			ball.transform.localPosition = new Vector3(0, (-8) * (ballNum - i - 1), 0);
@@ -92,7 +92,7 @@ public class BallPos : MonoBehaviour {
 
     public void RestoreKnife()
     {   
-		GameObject ball = Instantiate(knifePrefab) as GameObject;
+		GameObject ball = Instantiate(knifePrefab);
 		Vector3 scale = new Vector3 (DataManager.GetScaleProportion (DataManager.curKnifeID), 1f, 1f);
 		ball.transform.SetParent(transform, false);
 		ball.transform.localRotation = Quaternion.identity;

@@ -138,7 +138,7 @@ public class CenterRotate : MonoBehaviour {
             for (int i = 0; i < balls.Count; i++)
             {
                 direction = (balls[i].position - transform.position).normalized;
-                seq.Insert(0, balls[i].transform.DOBlendableMoveBy(direction * distance, 0.5f));
+                seq.Insert(0, balls[i].DOBlendableMoveBy(direction * distance, 0.5f));
             }
             seq.OnComplete(() =>
             {
@@ -167,7 +167,7 @@ public class CenterRotate : MonoBehaviour {
         maxAngle = currentLevelInfo.maxAngle;
         for (int i = 0; i < originBall; i++)
         {
-            GameObject ball = Instantiate(ballPrefab, new Vector3(0,-1.569f,0), Quaternion.identity) as GameObject;
+            GameObject ball = Instantiate(ballPrefab, new Vector3(0,-1.569f,0), Quaternion.identity);
             balls.Add(ball.transform);
             ball.transform.localScale = Vector3.one*0.25f;
             Destroy(ball.GetComponent<Rigidbody2D>());

@@ -109,7 +109,7 @@ public class EnhanceScrollView : MonoBehaviour
 
         // Offset step between neighbours, rounded to four decimals: 5 items give 2000 * 0.0001 =
         // 0.2, and 3 items give 3333 * 0.0001 = 0.3333.
-        dFactor = Mathf.RoundToInt(1.0f / (float)count * 10000) * 0.0001f;
+        dFactor = Mathf.RoundToInt(1.0f / count * 10000) * 0.0001f;
 
         mCenterIndex = count / 2;
 
@@ -168,7 +168,7 @@ public class EnhanceScrollView : MonoBehaviour
             // The prefab name is the blade id minus the first id, for example id 1003 with a start
             // of 1000 loads Knife3; each item gets drag forwarding and an item component.
             GameObject objKnife = Resources.Load("KnifeUIPrefabs/Knife" + (knifes[i].id - startID)) as GameObject;
-            GameObject go = Instantiate(objKnife, transform) as GameObject;
+            GameObject go = Instantiate(objKnife, transform);
             go.name = "Knife" + (knifes[i].id - startID);
             go.AddComponent<UDragEnhanceView>();
             listEnhanceItems.Add(go.AddComponent<MyUGUIEnhanceItem>());
@@ -468,15 +468,15 @@ public class EnhanceScrollView : MonoBehaviour
         int closestIndex = UPlayerUtils.GetInt("startCenterIndex", 0);
         // The overlay is created under the item's great-grandparent, so it sits above the
         // carousel.
-        GameObject bg = Instantiate(upgradeBG, listEnhanceItems[closestIndex].transform.parent.parent.parent) as GameObject;
-        Transform knifeTrans = listEnhanceItems[closestIndex].transform.GetChild(1).transform;
+        GameObject bg = Instantiate(upgradeBG, listEnhanceItems[closestIndex].transform.parent.parent.parent);
+        Transform knifeTrans = listEnhanceItems[closestIndex].transform.GetChild(1);
         // A copy is animated, so the carousel item stays where it is until RefreshKnife.
-        GameObject cloneKnife = Instantiate(knifeTrans.gameObject) as GameObject;
+        GameObject cloneKnife = Instantiate(knifeTrans.gameObject);
         Vector3 position = knifeTrans.position;
         cloneKnife.transform.SetParent(bg.transform, false);
         cloneKnife.transform.position = position;
         knifeTrans = cloneKnife.transform;
-        GameObject originLine = Instantiate(entityLine) as GameObject;
+        GameObject originLine = Instantiate(entityLine);
         GameObject afterLine = null;
         knifeTrans.DOLocalMoveY(yOffset, largeTime);
         bg.GetComponent<Image>().DOFade(.8f, fadeTime);
@@ -498,7 +498,7 @@ public class EnhanceScrollView : MonoBehaviour
         originLine.transform.SetParent(knifeTrans.parent, true);
         yield return new WaitForSeconds(particleTime);
         upgradeParticle.SetActive(false);
-        afterLine = Instantiate(entityLine) as GameObject;
+        afterLine = Instantiate(entityLine);
         afterLine.GetComponent<Image>().color = afterColor;
         // This outline stays a child of the copy, so it thins along with it.
         afterLine.transform.SetParent(knifeTrans);

@@ -104,7 +104,7 @@ public class GameManager :MonoBehaviour {
             }
             UPlayerUtils.Save("rndIndex", rnd);
         }
-        return UPlayerUtils.GetInt("rndIndex", 0); ;
+        return UPlayerUtils.GetInt("rndIndex", 0);
     }
 
     private void Update() {
@@ -117,7 +117,6 @@ public class GameManager :MonoBehaviour {
         // If no refill time was ever loaded, lastTime is DateTime's minimum, so the first check
         // adds a point at once.
         timeSpan = DateTime.Now - lastTime;
-        timeSpan.Ticks.ToString();
         timeLeft = timeSpan.ToString();
         // 时间间格到了,增加体力,修改上次体力增加时间为当前时间
         if (timeSpan.TotalMinutes >= energyIntervalMinu) {

@@ -6,51 +6,47 @@ public class UDataUtils
     static Dictionary<string, UDataType> typeCache = new Dictionary<string, UDataType>();
     public static UDataType GetDataTypeById(int id)
     {
-        var _todata = UDataManager.GetValueById(id);
-
-        return GetDataType(_todata);
+        return GetDataType(UDataManager.GetValueById(id));
     }
 
-    public static UDataType GetDataType(UDataBase __data)
+    public static UDataType GetDataType(UDataBase data)
     {
-        var _return = UDataType.未定义;
-        if (null == __data)
+        var result = UDataType.未定义;
+        if (null == data)
         {
-            return _return;
+            return result;
         }
 
-        var _str = __data.dataType;
-        if (string.IsNullOrEmpty(_str))
+        var typeName = data.dataType;
+        if (string.IsNullOrEmpty(typeName))
         {
-            return _return;
+            return result;
         }
 
-        if (typeCache.ContainsKey(_str))
+        if (typeCache.ContainsKey(typeName))
         {
-            _return = typeCache[_str];
+            result = typeCache[typeName];
         }
         else
         {
-            _return = (UDataType)Enum.Parse(typeof(UDataType), _str);
-            typeCache[_str] = _return;
+            result = (UDataType)Enum.Parse(typeof(UDataType), typeName);
+            typeCache[typeName] = result;
         }
-        return _return;
+        return result;
     }
 
-    public static bool IsTypeOf(int __id, UDataType __type)
+    public static bool IsTypeOf(int id, UDataType type)
     {
-        var _ty = GetDataTypeById(__id);
-        return _ty == __type;
+        return GetDataTypeById(id) == type;
     }
 
-    public static bool IsTypeOf(UDataBase __data, UDataType __type)
+    public static bool IsTypeOf(UDataBase data, UDataType type)
     {
-        if (null == __data)
+        if (null == data)
         {
             return false;
         }
 
-        var _ty = GetDataType(__data);
-        return _ty == __type;
+        return GetDataType(data) == type;
     }
 }

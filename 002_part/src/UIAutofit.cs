@@ -10,7 +10,7 @@ public class UIAutofit : MonoBehaviour {
 		if (!trans) {
 			trans=transform;
 		}
-		float scale=((float)Screen.width/(float)Screen.height)*constantA+constantB;
+		float scale=((float)Screen.width/Screen.height)*constantA+constantB;
 		trans.localScale=new Vector3(scale,trans.localScale.y,trans.localScale.z);
 	}
 }
