@@ -123,9 +123,9 @@ public static class DataManagerKnife
     {
         // Collects the knives PushUI can offer, not owned and bought with diamonds (UnlockType 2);
         // if none are left, all are bought.
-        List<UDataKnifeConfig> list = getDatasByCondition(_roleData =>
+        List<UDataKnifeConfig> list = getDatasByCondition(knife =>
         {
-            if (_roleData.isGet() || _roleData.UnlockType != (int)UnlockType.购买)
+            if (knife.isGet() || knife.UnlockType != (int)UnlockType.购买)
                 return false;
             else
                 return true;

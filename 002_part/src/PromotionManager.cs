@@ -116,7 +116,7 @@ public class PromotionManager : MonoBehaviour
 
         if (Application.isEditor)
         {
-            LoadDataCallback2(testData);
+            LoadTestData(testData);
             return;
         }
 
@@ -165,7 +165,7 @@ public class PromotionManager : MonoBehaviour
     /// 测试用的
     /// </summary>
     /// <param name="dataStr"></param>
-    private void LoadDataCallback2(string dataStr)
+    private void LoadTestData(string dataStr)
     {
         if (string.IsNullOrEmpty(dataStr))
         {
