@@ -1,5 +1,4 @@
 using DG.Tweening;
-using ToolBoxLogic;
 using UnityEngine;
 using UnityEngine.UI;
 

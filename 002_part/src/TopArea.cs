@@ -1,4 +1,3 @@
-using ToolBoxLogic;
 using UnityEngine;
 using UnityEngine.UI;
 
