@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The game jobs (G1–G12), played through the Player's commands as a user types them.</summary>
+/// <summary>The game's jobs, played through the Player's commands as a user types them.</summary>
 public class GameTests
 {
     static string Run(params string[] commands)
@@ -24,7 +24,7 @@ public class GameTests
     static string Lose() => Run("tap", "wait 330", "tap");
 
     [Fact]
-    public void G1_LaunchStartsTheSdkAndShowsTheHomeScreen()
+    public void LaunchStartsTheSdkAndShowsTheHomeScreen()
     {
         Fresh.Game();
         string screen = Player.Show();
@@ -37,7 +37,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_TheLastKnifeWinsAndTheNextLevelStarts()
+    public void TheLastKnifeWinsAndTheNextLevelStarts()
     {
         Fresh.Game();
         Assert.Contains("Knives left: 6", EnterLevel());
@@ -51,7 +51,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_ALostRoundRevivesWithDiamondsOrAnAdFirst()
+    public void ALostRoundRevivesWithDiamondsOrAnAdFirst()
     {
         Fresh.Game();
         EnterLevel();
@@ -69,7 +69,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_RetryReplaysHomeFinishesAndTheKnifeOfferComesAfterFiveLosses()
+    public void RetryReplaysHomeFinishesAndTheKnifeOfferComesAfterFiveLosses()
     {
         Fresh.Game();
         EnterLevel();
@@ -91,7 +91,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_TheLastKnifeLosesWhenItHitsTheOneThrownJustBefore()
+    public void TheLastKnifeLosesWhenItHitsTheOneThrownJustBefore()
     {
         Fresh.Game();
         EnterLevel();
@@ -104,7 +104,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G4_KnivesUnlockByShareAndDiamondsAndUpgradeForTheShownDiamonds()
+    public void KnivesUnlockByShareAndDiamondsAndUpgradeForTheShownDiamonds()
     {
         Fresh.Game();
         Run("click PlayBtn", "click ConfirmBtn", "click RightBtn");
@@ -128,7 +128,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G6_ChooseLevelJumpsAheadAfterAnAd()
+    public void ChooseLevelJumpsAheadAfterAnAd()
     {
         Fresh.Game();
         Assert.Contains("LevelSlider [2 of 1..2]", Run("click PlayBtn", "click JumpBtn"));
@@ -136,7 +136,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_EnergyCountsDownOnRetryAndRefillsWithDiamonds()
+    public void EnergyCountsDownOnRetryAndRefillsWithDiamonds()
     {
         Fresh.Game(useHP: true);
         Assert.Contains("Energy \"20\"", Player.Show());
@@ -152,7 +152,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_OutOfEnergyTheChooserComesBackAfterNoHpUI()
+    public void OutOfEnergyTheChooserComesBackAfterNoHpUI()
     {
         Fresh.Game(useHP: true);
         Run("click PlayBtn", "click ConfirmBtn");
@@ -175,7 +175,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G8_ChineseTextsWhenTheDeviceIsChinese()
+    public void ChineseTextsWhenTheDeviceIsChinese()
     {
         string lang = Environment.GetEnvironmentVariable("LANG");
         try
@@ -191,7 +191,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G9_SoundToggleSilencesTheKnives()
+    public void SoundToggleSilencesTheKnives()
     {
         Fresh.Game();
         Assert.Contains("SoundToggle [off]", Run("click SoundToggle"));
@@ -206,7 +206,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G10_SignInShowsTheFriendsRankAndSharesSucceed()
+    public void SignInShowsTheFriendsRankAndSharesSucceed()
     {
         Fresh.Game();
         Assert.Contains("Shared", Run("click ShareBtn"));
@@ -216,7 +216,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G11_PromotionButtonShowsTheSdkEntryAndLogsClicks()
+    public void PromotionButtonShowsTheSdkEntryAndLogsClicks()
     {
         string file = Path.Combine(Path.GetTempPath(), "promotion-" + Guid.NewGuid().ToString("N") + ".json");
         File.WriteAllText(file, "[{\"id\":7,\"title\":\"Other game\",\"download_link\":\"market://other\"}]");
@@ -236,7 +236,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G12_CommentAndExitDialogs()
+    public void CommentAndExitDialogs()
     {
         Fresh.Game();
         var log = new List<string>();

@@ -11,7 +11,7 @@ public class PanelTests
     static string Tip() => Player.Find("tipText").GetComponent<Text>().text;
 
     [Fact]
-    public void G5_ShopListsEntriesAndBuysThroughThePayFlow()
+    public void ShopListsEntriesAndBuysThroughThePayFlow()
     {
         Fresh.Game();
         DataManager.setCount(1, 100);
@@ -38,7 +38,7 @@ public class PanelTests
     }
 
     [Fact]
-    public void G10_RankRowsFollowTheScoreWithTheirTexts()
+    public void RankRowsFollowTheScoreWithTheirTexts()
     {
         Fresh.Game();
         UIManager.Instance.ShowPanel(RankUI.c_name);
@@ -63,7 +63,7 @@ public class PanelTests
     }
 
     [Fact]
-    public void G4_CarouselClickCentresAndSelectsTheKnife_DragEndSnaps()
+    public void CarouselClickCentresAndSelectsTheKnife_DragEndSnaps()
     {
         Fresh.Game();
         EngineHost.LoadScene("NewMain");

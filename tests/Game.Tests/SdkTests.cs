@@ -6,7 +6,7 @@ using com.games.gp.sdks.pay;
 using UnityEngine;
 using Xunit;
 
-// The SDK jobs S1-S11 through JALDELIX and the device stand-in, then the rules they rest on.
+// The SDK's jobs through JALDELIX and the device stand-in, then the rules they rest on.
 public class SdkTests
 {
     class Rec : SDKCallback
@@ -47,7 +47,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S1_InitWithNullCallbackUsesDefaultAndReportsMail()
+    public void InitWithNullCallbackUsesDefaultAndReportsMail()
     {
         Boot(nullCallback: true);
         Assert.Contains("OnMailCountChanged:1", log);
@@ -58,7 +58,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S2_ChargeIsUnpaidAndTotalsStayZero()
+    public void ChargeIsUnpaidAndTotalsStayZero()
     {
         Boot();
         Assert.False(Charge(1));
@@ -71,7 +71,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S3_AdsPlayAndBannersShow()
+    public void AdsPlayAndBannersShow()
     {
         Boot();
         var got = new List<string>();
@@ -89,7 +89,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S4_GameLogsAndAnalyticsReachTheDevice()
+    public void GameLogsAndAnalyticsReachTheDevice()
     {
         Boot();
         JALDELIX.SendGameOverLog(true, 2, 30, 120, 45, 7);
@@ -101,7 +101,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S5_ServerParamsFromPackageListData() => Fresh.Culture("de-DE", () =>
+    public void ServerParamsFromPackageListData() => Fresh.Culture("de-DE", () =>
     {
         // On a comma-decimal phone: the server's dot decimals, as text ("f") or number ("g"), read the same.
         Boot();
@@ -123,7 +123,7 @@ public class SdkTests
     });
 
     [Fact]
-    public void S6_RewardsCdKeysJumpPageAndUiMode()
+    public void RewardsCdKeysJumpPageAndUiMode()
     {
         var rec = Boot();
         JALDELIX.user.getCDKey("WELCOME");
@@ -139,7 +139,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S7_CommonAndPvpRanksAreKeptAndRanked()
+    public void CommonAndPvpRanksAreKeptAndRanked()
     {
         Boot();
         string board = "b" + Guid.NewGuid();
@@ -160,7 +160,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S8_FacebookTwitterLoginScoresAndRankUpload()
+    public void FacebookTwitterLoginScoresAndRankUpload()
     {
         Boot();
         ThirdUser me = null;
@@ -183,7 +183,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S9_PromotionDataFromTheFileAndPushEvents()
+    public void PromotionDataFromTheFileAndPushEvents()
     {
         Boot();
         Assert.False(JALDELIX.canShowMoreGame());
@@ -208,7 +208,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S10_UserInfoHelpAboutAndUpdate()
+    public void UserInfoHelpAboutAndUpdate()
     {
         Boot();
         Assert.Equal(Environment.UserName, JALDELIX.user.getUid());
@@ -221,7 +221,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S11_DeviceReadsTheGamesData()
+    public void DeviceReadsTheGamesData()
     {
         Boot();
         Assert.Contains("GPSDK initAPI (portrait), game data: 100_1_5", log);
